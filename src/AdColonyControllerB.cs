@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using Sirenix.OdinInspector;
-using DG.Tweening;
 
 public class AdColonyControllerB : MonoBehaviour
 {

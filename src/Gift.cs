@@ -208,6 +208,26 @@ public class Gift : MonoBehaviour {
 		}
 	}
 
+	void Update()
+	{
+		DisplayTexTimeRemain ();
+	}
+
+	/// <summary>
+	/// Once the countdown is over a click claims the gift and starts the next wait; before that the
+	/// button is clickable only to watch a video that cuts the wait.
+	/// </summary>
+	void OnMouseDown()
+	{
+		TimeMobie remain = GetTimeRemain ();
+		if (remain.hour <= 0 && remain.minute <= 0 && remain.second <= 0) {
+			SetXGcoin ();
+			NextTimeTarget ();
+		} else {
+			AdColonyControllerB.instan.ShowAdColony (DegreaseTimeWait);
+		}
+	}
+
 	public void DisplayTexTimeRemain()
 	{
 		TimeMobie remain = GetTimeRemain ();

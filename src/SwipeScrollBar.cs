@@ -534,6 +534,6 @@ public class SwipeScrollBar : MonoBehaviour
 
     private void CallSoundPlaySingle(AudioClip c)
     {
-        SoundManager.instan.PlaySingle(c);
+        SoundSceneBegin.instan.PlaySingle(c);
     }
 }

@@ -1,8 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using I2.Loc;
-using SgLib;
-using Sirenix.OdinInspector;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,0 +1,4 @@
+public interface InFormationInterface
+{
+    void DisplayInfomation();
+}

@@ -1,0 +1,4 @@
+public interface UpdateInforInterface
+{
+    void InforUpdate();
+}
