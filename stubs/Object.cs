@@ -24,10 +24,10 @@ namespace UnityEngine
             return EngineHost.Copy(original as GameObject, position, rotation) as T;
         }
 
+        // Game objects only: the scripts destroy no single component.
         public static void Destroy(Object obj, float t = 0)
         {
-            GameObject go = obj as GameObject ?? (obj as Component).gameObject;
-            EngineHost.timers.Add(new EngineHost.Timer { go = go, due = Time.time + t });
+            EngineHost.timers.Add(new EngineHost.Timer { go = (GameObject)obj, due = Time.time + t });
         }
 
         public static void DontDestroyOnLoad(Object target)

@@ -124,12 +124,6 @@ public class BoardTests
     static Transform Bar { get { return Game.Find("ScrollBar").transform; } }
     static Transform Map { get { return Game.Find("BattleMap").transform; } }
 
-    static void Hold(float x, float y, bool pressed)
-    {
-        EngineHost.Mouse(400 + x * 100, 640 + y * 100, pressed);
-        EngineHost.Frame();
-    }
-
     [Fact]
     public void BattlefieldScrollDragsFlingsAndMovesItsBarOrFollowsTheBar()
     {
@@ -141,12 +135,12 @@ public class BoardTests
         // The bar sits along its 8-unit track as the map lies below the up end of its 6-unit travel.
         Assert.Equal(-4 - Map.position.y * 8 / 6, Bar.position.y, 3);
 
-        Hold(3.7f, Bar.position.y, true);
-        Hold(3.7f, 1, true);
-        Hold(3.7f, 2, true);
+        Game.Hold(3.7f, Bar.position.y, true);
+        Game.Hold(3.7f, 1, true);
+        Game.Hold(3.7f, 2, true);
         Assert.Equal(2f, Bar.position.y, 3);
         Assert.Equal(-4.5f, Map.position.y, 3);
-        Hold(3.7f, 2, false);
+        Game.Hold(3.7f, 2, false);
 
         ShopController.instan.OnOffShop(true);
         Vector3 held = Map.position;
@@ -171,19 +165,19 @@ public class BoardTests
     public void ScrollBarIsPinnedInsideItsEndsWhenTheMapIsPastItsTravel()
     {
         Map2();
-        Hold(-1, -2, true);
-        for (int i = 1; i <= 5; i++) Hold(-1, -2 - 1.5f * i, true);
+        Game.Hold(-1, -2, true);
+        for (int i = 1; i <= 5; i++) Game.Hold(-1, -2 - 1.5f * i, true);
         Assert.Equal(-7.9f, Map.position.y, 3);
         Assert.Equal(4 - 0.01f, Bar.position.y, 3);
-        for (int i = 1; i <= 9; i++) Hold(-1, -9.5f + 1.5f * i, true);
+        for (int i = 1; i <= 9; i++) Game.Hold(-1, -9.5f + 1.5f * i, true);
         Assert.Equal(1.9f, Map.position.y, 3);
         Assert.Equal(-4 + 0.01f, Bar.position.y, 3);
-        Hold(-1, 4, false);
+        Game.Hold(-1, 4, false);
         EngineHost.Frames(300);
         Assert.Equal(0f, Map.position.y, 2);
 
-        Hold(3.7f, Bar.position.y, true);
-        Hold(3.7f, -6, true);
+        Game.Hold(3.7f, Bar.position.y, true);
+        Game.Hold(3.7f, -6, true);
         Assert.Equal(-4 + 0.01f, Bar.position.y, 3);
         Assert.Equal(-0.0075f, Map.position.y, 3);
     }

@@ -54,18 +54,23 @@ static class Game
     public static GameObject Find(string name) { return GameObject.Find(name); }
     public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
-    // Press, a frame, release, a frame, at a world point (the camera at the origin).
+    // The pointer at a world point (the camera at the origin), then a frame.
+    public static void Hold(float x, float y, bool pressed)
+    {
+        EngineHost.Mouse(400 + x * 100, 640 + y * 100, pressed);
+        EngineHost.Frame();
+    }
+
+    // Press, a frame, release, a frame, at a world point.
     public static void Click(Vector3 at) { Drag(at, at, 1); }
 
     public static void Drag(Vector3 from, Vector3 to, int steps)
     {
-        EngineHost.Mouse(400 + from.x * 100, 640 + from.y * 100, true);
-        EngineHost.Frame();
+        Hold(from.x, from.y, true);
         for (int i = 1; i <= steps; i++)
         {
             Vector3 at = Vector3.Lerp(from, to, (float)i / steps);
-            EngineHost.Mouse(400 + at.x * 100, 640 + at.y * 100, i < steps);
-            EngineHost.Frame();
+            Hold(at.x, at.y, i < steps);
         }
     }
 

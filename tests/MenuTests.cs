@@ -6,12 +6,6 @@ using Xunit;
 
 public class MenuTests
 {
-    static void Hold(float x, float y, bool pressed)
-    {
-        EngineHost.Mouse(400 + x * 100, 640 + y * 100, pressed);
-        EngineHost.Frame();
-    }
-
     [Fact]
     public void SelectMapSwipeDragsFlingsStaysInsideItsAnchorsAndEasesBack()
     {
@@ -22,10 +16,10 @@ public class MenuTests
         EngineHost.Frames(60);
         Assert.InRange(maps.position.x, -3f, -2f);
 
-        Hold(0, -3, true);
-        for (int i = 1; i <= 20; i++) Hold(-i, -3, true);
+        Game.Hold(0, -3, true);
+        for (int i = 1; i <= 20; i++) Game.Hold(-i, -3, true);
         Assert.Equal(-9.9f, maps.position.x, 3);
-        Hold(-20, -3, false);
+        Game.Hold(-20, -3, false);
         EngineHost.Frames(300);
         Assert.Equal(-8f, maps.position.x, 2);
     }
