@@ -41,6 +41,10 @@ public class AdColonyControllerB : MonoBehaviour
         {
             instan = this;
         }
+        else
+        {
+            Destroy(gameObject);
+        }
         DontDestroyOnLoad(this.gameObject);
 
         // IsLoadVideoAdcolony stays false for 68 s after this Start.
@@ -64,7 +68,7 @@ public class AdColonyControllerB : MonoBehaviour
     public void ShowAdColony(System.Action _callBack = null)
     {
         // When no ad is ready, nothing is shown and _callBack never runs.
-        if (Advertisement.IsReady())
+        if (Advertisement.IsReady("rewardedVideo"))
         {
             var options = new ShowOptions { resultCallback = HandleShowResult };
             // Each show replaces the stored callback. It is cleared only after a finished video.
@@ -108,7 +112,7 @@ public class AdColonyControllerB : MonoBehaviour
         // For example, SetTimeLoad(86) at time 10 keeps this false until 96.
         if (Time.time > timeLoadVideo)
         {
-            return Advertisement.IsReady();
+            return Advertisement.IsReady("rewardedVideo");
         }
         return false;
         
@@ -127,6 +131,6 @@ public class AdColonyControllerB : MonoBehaviour
     }
     public  bool IsLoadVideoAdcolonyForGift()
     {
-        return Advertisement.IsReady();
+        return Advertisement.IsReady("rewardedVideo");
     }
 }

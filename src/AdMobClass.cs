@@ -35,6 +35,10 @@ public class AdMobClass : MonoBehaviour {
         {
             instan = this;
         }
+        else
+        {
+            Destroy(gameObject);
+        }
         GameData.isSetSelectLevelMap = false;
         DontDestroyOnLoad(gameObject);
         StartCoroutine(CheckInternte());
@@ -76,6 +80,7 @@ public class AdMobClass : MonoBehaviour {
         {
             isInternet = false;
         }
+        www.Dispose();
         isCheckInternetFinish = true;
     }
 
@@ -135,6 +140,7 @@ public class AdMobClass : MonoBehaviour {
                 OnlineManager.RankSubmitScore(leaderBoardID, GameState.GetMapMax());
             }
         }
+        www.Dispose();
     }
 
 }

@@ -34,7 +34,7 @@ public class CallAnotherApp : MonoBehaviour {
         {
             FinishOpen = true;
         }
-        if (FinishOpen)
+        if (FinishOpen || launchIntent == null)
         {
             Application.OpenURL(url);
         }

@@ -56,8 +56,8 @@ public class Gift : MonoBehaviour {
 	int doubleGcoin = 1;
 	/// <summary>
 	/// Sets doubleGcoin to 2 when at least dayEven days have passed since the stored pause time.
-	/// Year changes count only through the month or year comparison, so a pause in December read in
-	/// January gives the bonus.
+	/// Across a month or year end the days away are counted on the calendar, so a pause on the 31st
+	/// read on the 1st gives no bonus. With no stored pause time (year 0) the bonus is given.
 	/// </summary>
 	void SetDoubleXGcoin(){
 		TimeMobie timeNow = new TimeMobie ();
@@ -83,7 +83,9 @@ public class Gift : MonoBehaviour {
 			}
 
 		} else if(timeNow.month > eventTime.month || timeNow.year > eventTime.year) {
-			doubleGcoin = xGcoinEven;
+			if (eventTime.year == 0 || DateTime.Now - new DateTime (eventTime.year, eventTime.month, eventTime.date, eventTime.hour, eventTime.minute, eventTime.second) >= TimeSpan.FromDays (dayEven)) {
+				doubleGcoin = xGcoinEven;
+			}
 		}
 	}
 

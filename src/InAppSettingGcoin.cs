@@ -24,6 +24,10 @@ public class InAppSettingGcoin : MonoBehaviour {
         {
             instan = this;
         }
+        else
+        {
+            Destroy(gameObject);
+        }
         DontDestroyOnLoad(this.gameObject);
     }
 

@@ -17,8 +17,10 @@ public class Pobup : MonoBehaviour {
 	{
 		if (instan == null) {
 			instan = this;
+		} else {
+			Destroy (gameObject);
 		}
-		// Every copy survives scene loads, but only the first becomes instan.
+		// Only the first copy becomes instan and survives scene loads; a later copy is destroyed.
 		DontDestroyOnLoad (gameObject);
 	}
 

@@ -89,6 +89,8 @@ public class UiGame : MonoBehaviour
         while (tra_Move.position != posTarget.position)
         {
             var positionMediate = Vector3.Lerp(tra_Move.position, posTarget.position, speed);
+            // A step lost to float rounding (large coordinates) lands on the target, so the move ends.
+            if (positionMediate == tra_Move.position) positionMediate = posTarget.position;
             tra_Move.position = positionMediate;
             yield return null;
         }

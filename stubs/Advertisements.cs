@@ -20,7 +20,9 @@ namespace UnityEngine.Advertisements
 
         public static bool isSupported { get { return true; } }
         public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
-        public static bool IsReady() { return isInitialized; }
+        // A test may mark a placement as not ready; with no id, the default placement.
+        public static readonly HashSet<string> notReady = new HashSet<string>();
+        public static bool IsReady(string placementId = "video") { return isInitialized && !notReady.Contains(placementId); }
         public static void Show(string placementId) { shown.Add(placementId); }
 
         public static void Show(string placementId, ShowOptions options)

@@ -1,5 +1,6 @@
 // Stands in for Unity's Android bridge, as far as launching another app goes: the installed packages start
-// empty (a host or test adds to them) and each launch is recorded.
+// empty (a host or test adds to them), a package not installed has no launch intent (null) and each launch
+// is recorded.
 using System;
 using System.Collections.Generic;
 
@@ -23,12 +24,16 @@ namespace UnityEngine
         {
             if (methodName == "getPackageManager") return (T)(object)new AndroidJavaObject("android.content.pm.PackageManager");
             string wanted = (string)args[0];
-            if (!installedPackages.Contains(wanted)) throw new AndroidJavaException("java.lang.NullPointerException: no launch intent for " + wanted);
+            if (!installedPackages.Contains(wanted)) return default(T);
             return (T)(object)new AndroidJavaObject("android.content.Intent", wanted);
         }
 
         // startActivity(intent).
-        public void Call(string methodName, params object[] args) { launched.Add(((AndroidJavaObject)args[0]).package); }
+        public void Call(string methodName, params object[] args)
+        {
+            if (args[0] == null) throw new AndroidJavaException("java.lang.NullPointerException: startActivity with no intent");
+            launched.Add(((AndroidJavaObject)args[0]).package);
+        }
 
         public void Dispose() { }
     }

@@ -187,7 +187,7 @@ namespace UnityEngine
     }
 
     // Sends nothing: the error is null unless the machine is set as offline.
-    public class WWW
+    public class WWW : IDisposable
     {
         public readonly string url, error;
         public WWW(string url)
@@ -195,6 +195,8 @@ namespace UnityEngine
             this.url = url;
             if (Application.internetReachability == NetworkReachability.NotReachable) error = "Cannot resolve destination host";
         }
+
+        public void Dispose() { }
     }
 
     // In memory; the host may load and save them as lines of key=type:value.

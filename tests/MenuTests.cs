@@ -105,14 +105,13 @@ public class MenuTests
         Assert.Empty(NotificationManager.pending);
     }
 
-    static int BonusAfter(Action<TimeMobie> away)
+    static int BonusAfter(Func<DateTime, DateTime> away)
     {
         Game.Boot(() =>
         {
             PlayerPrefs.SetInt("MapMax", 2);
-            TimeMobie t = new TimeMobie();
-            away(t);
-            new TimeMobie("str_idTimeSetEvent", t.year, t.month, t.date, t.hour, t.minute, t.second);
+            DateTime t = away(DateTime.Now);
+            new TimeMobie("str_idTimeSetEvent", t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second);
         });
         Game.Find<Gift>("Gift").SetXGcoin(5);
         return GameData.xGcoin;
@@ -121,12 +120,12 @@ public class MenuTests
     [Fact]
     public void GiftDoublesAfterTwoDaysAwayInTheSameMonthOrAcrossAMonth()
     {
-        Assert.Equal(10, BonusAfter(t => t.date -= 3));
-        Assert.Equal(10, BonusAfter(t => { t.date -= 2; t.second -= 1; }));
-        Assert.Equal(5, BonusAfter(t => { t.date -= 2; t.hour += 1; }));
-        Assert.Equal(5, BonusAfter(t => t.date -= 1));
-        Assert.Equal(10, BonusAfter(t => { t.month -= 1; t.date += 1; }));
-        Assert.Equal(10, BonusAfter(t => { t.year -= 1; t.month += 1; }));
+        Assert.Equal(10, BonusAfter(t => t.AddDays(-3)));
+        Assert.Equal(10, BonusAfter(t => t.AddDays(-2).AddSeconds(-1)));
+        Assert.Equal(5, BonusAfter(t => t.AddDays(-2).AddHours(1)));
+        Assert.Equal(5, BonusAfter(t => t.AddDays(-1)));
+        Assert.Equal(10, BonusAfter(t => t.AddMonths(-1).AddDays(1)));
+        Assert.Equal(10, BonusAfter(t => t.AddYears(-1).AddMonths(1)));
     }
 
     [Fact]

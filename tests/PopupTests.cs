@@ -19,6 +19,10 @@ public class PopupTests
         Assert.NotNull(Game.Find("Maps"));
         Assert.Equal(68f, PlayerPrefs.GetFloat("heartROBOT SOLDIER"));
         Assert.True(UnityEngine.Advertisements.Advertisement.isInitialized);
+        EngineHost.LoadScene("Boot");
+        EngineHost.Frames(2);
+        Assert.Single(EngineHost.Roots(), g => g.name == "Pobup");
+        Assert.Single(EngineHost.Roots(), g => g.name == "Services");
         Game.NoErrors();
     }
 

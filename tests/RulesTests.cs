@@ -65,6 +65,11 @@ public class RulesTests
         UiGame.instan.MoveLerpToPos(box, Game.Find("UpAnchor").transform);
         EngineHost.Frames(40);
         Assert.Equal(Game.Find("UpAnchor").transform.position, box.transform.position);
+        Transform far = new GameObject("Far").transform;
+        far.position = new Vector3(400.3f, -300.7f, 0);
+        UiGame.instan.MoveLerpToPos(box, far);
+        EngineHost.Frames(80);
+        Assert.Equal(far.position, box.transform.position);
 
         GameObject walker = Walker(out target);
         bool finished = false;
