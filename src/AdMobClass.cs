@@ -41,7 +41,7 @@ public class AdMobClass : MonoBehaviour {
         }
         GameData.isSetSelectLevelMap = false;
         DontDestroyOnLoad(gameObject);
-        StartCoroutine(CheckInternte());
+        StartCoroutine(CheckInternetCoroutine());
         Application.targetFrameRate = 60;
         SceneManager.LoadScene("Menu");
     }
@@ -64,10 +64,10 @@ public class AdMobClass : MonoBehaviour {
     {
         if (isCheckInternetFinish)
         {
-            StartCoroutine(CheckInternte());
+            StartCoroutine(CheckInternetCoroutine());
         }
     }
-    IEnumerator CheckInternte()
+    IEnumerator CheckInternetCoroutine()
     {
         isCheckInternetFinish = false;
         WWW www = new WWW("http://www.google.com");

@@ -67,16 +67,16 @@ public class BoardInformation : MonoBehaviour
 		SetColorChooseTex(tex_EFC.lis_TexNameFC);
         InformationFireCracker iFC = SetInformation.getInforFC(indexFC);
 		lis_TexInforFirecracker[0].tex1.text = iFC.name;
-		float multileDamage = GameData.GetLevelMultileFC(indexFC);
+		float levelMultile = GameData.GetLevelMultileFC(indexFC);
 
 		for (int i = 0; i < lis_TexInforFirecracker.Count; i++)
 		{
 			// Stats are stored scaled by 100; rounding then dividing by 100 gives two decimals,
 			// e.g. range 250 at multiplier 1.2 gives 300 and shows 3.
-			lis_TexInforFirecracker[i].tex2.text = string.Empty + Math.Round((iFC.lis_Ranger[i] * multileDamage)) / 100; // round in 2 number
+			lis_TexInforFirecracker[i].tex2.text = string.Empty + Math.Round((iFC.lis_Ranger[i] * levelMultile)) / 100; // round in 2 number
 			// Damage is scaled by both the level multiplier and the weapon's own damage multiplier
 			// before the same divide by 100.
-			lis_TexInforFirecracker[i].tex3.text = string.Empty + Math.Round((iFC.lis_Damage[i] * multileDamage * GameData.GetMultileDamage(indexFC))) / 100;
+			lis_TexInforFirecracker[i].tex3.text = string.Empty + Math.Round((iFC.lis_Damage[i] * levelMultile * GameData.GetMultileDamage(indexFC))) / 100;
 			lis_TexInforFirecracker[i].tex4.text = string.Empty + iFC.lis_SpeedGun[i] / 100f;
 		}
 		SetSpriteRendererUplevel(indexFC);

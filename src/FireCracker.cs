@@ -21,9 +21,9 @@ public class FireCracker : MonoBehaviour, UpdateInforInterface
     {
         InformationFireCracker iFC = SetInformation.getInforFC(indexFC);
         int level = GameData.GetLevelIndex(indexFC);
-        float multileDamage = GameData.GetLevelMultileFC(indexFC);
-        range = (float)(Math.Round(iFC.lis_Ranger[level] * multileDamage) / 100);
-        damage = (float)(Math.Round(iFC.lis_Damage[level] * multileDamage * GameData.GetMultileDamage(indexFC)) / 100);
+        float levelMultile = GameData.GetLevelMultileFC(indexFC);
+        range = (float)(Math.Round(iFC.lis_Ranger[level] * levelMultile) / 100);
+        damage = (float)(Math.Round(iFC.lis_Damage[level] * levelMultile * GameData.GetMultileDamage(indexFC)) / 100);
         speedGun = iFC.lis_SpeedGun[level] / 100f;
     }
 }

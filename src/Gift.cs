@@ -388,17 +388,17 @@ public class Gift : MonoBehaviour {
 		}
 
 		// Only the time of day counts: 10:00 left until 18:30 gives 30600 s, shown as 08:30:00.
-		int second = CovertToSecond (timeTarget) - CovertToSecond (timeNow);
+		int second = ConvertToSecond (timeTarget) - ConvertToSecond (timeNow);
 
-		return CovertSecondToTM (second);
+		return ConvertSecondToTM (second);
 	}
 
-	int CovertToSecond(TimeMobie t)
+	int ConvertToSecond(TimeMobie t)
 	{
 		return t.hour * 3600 + t.minute * 60 + t.second;
 	}
 
-	TimeMobie CovertSecondToTM(int s)
+	TimeMobie ConvertSecondToTM(int s)
 	{
 		int hour = s / 3600;
 

@@ -34,7 +34,7 @@ public class MoveObjToPos : MonoBehaviour
     /// loads.
     /// </summary>
     static int indexRandomToSetOn = -1;
-    static int indexRnaomdToSetOn2 = -1;
+    static int indexRandomToSetOn2 = -1;
     void Awake()
     {
         if (indexRandomToSetOn==-1)
@@ -42,11 +42,11 @@ public class MoveObjToPos : MonoBehaviour
             // The range is the child count of the first caller's parent. If both draws give the
             // same index, only one sibling stays on.
             indexRandomToSetOn = Random.Range(0, this.transform.parent.childCount);
-            indexRnaomdToSetOn2 = Random.Range(0, this.transform.parent.childCount);
+            indexRandomToSetOn2 = Random.Range(0, this.transform.parent.childCount);
         }
         // Siblings that were not picked switch themselves off and skip all setup below.
         if (indexRandomToSetOn != this.transform.GetSiblingIndex()
-                   && indexRnaomdToSetOn2 != this.transform.GetSiblingIndex())
+                   && indexRandomToSetOn2 != this.transform.GetSiblingIndex())
         {
             this.gameObject.SetActive(false);
         }

@@ -31,7 +31,7 @@ public class Pobup : MonoBehaviour {
 			OnPobopUp ();
 			// Zero or fewer stars needed means the star goal is met, so only winning the highest
 			// map is left.
-			if (numberStartNeed () <= 0) {
+			if (numberStarNeed () <= 0) {
 				if (GetMapWined () == GameState.GetMapMax ()) {
 					SetColorText (lis_ColorWin [Random.Range (0, lis_ColorWin.Count)]);
 					textMission.text = "Congratulations you have unlocked map " + GameState.GetMapMax ();
@@ -305,7 +305,7 @@ public class Pobup : MonoBehaviour {
 					}
 				} else if (GetStarMission () == mapNotMax) {
 					SetColorText (color_Mission);
-					if (numberStartNeed () <= 0) {
+					if (numberStarNeed () <= 0) {
 						MissionWinMapMax ();
 					} else {
 						MissionStar ();
@@ -341,18 +341,18 @@ public class Pobup : MonoBehaviour {
 	/// </summary>
 	void CheckStar()
 	{
-		if (numberStartNeed () <= 0) {
+		if (numberStarNeed () <= 0) {
 
 			GameState.SetMapMax (GameState.GetMapMax () + 1);
 			SubmitScore ();
 			SetStarMission (youWin);
 
 		} else {
-			SetStarMission (numberStartNeed ());
+			SetStarMission (numberStarNeed ());
 		}
 	}
 
-	int numberStartNeed()
+	int numberStarNeed()
 	{
 		int starMax = 0;
 		int mapMax = GameState.GetMapMax () ;
