@@ -21,14 +21,13 @@ public class CallAnotherApp : MonoBehaviour {
     public static void OpenApp(string nameID, string url)
     {
         bool FinishOpen = false;
-        string OtherApp = nameID;
         AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaObject PackageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
         AndroidJavaObject launchIntent = null;
         try
         {
-            launchIntent = PackageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", OtherApp);
+            launchIntent = PackageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", nameID);
         }
         catch
         {

@@ -124,81 +124,71 @@ public class Gift : MonoBehaviour {
 					new Color (0, 0.6f, 1),
 					NotificationIcon.Message
 				);
-				var twoDay = dayEven + 2;
 				NotificationManager.SendWithAppIcon (
-					System.TimeSpan.FromDays (twoDay),
+					System.TimeSpan.FromDays (dayEven + 2),
 					"Galaxy Glow Defense",
 					"Galaxy Glow Defense gives you a BIG gift",
 					new Color (0, 0.6f, 1),
 					NotificationIcon.Message
 				);
-				var threeDay = dayEven + 4;
 				NotificationManager.SendWithAppIcon (
-					System.TimeSpan.FromDays (threeDay),
+					System.TimeSpan.FromDays (dayEven + 4),
 					"Galaxy Glow Defense",
 					"Galaxy Glow Defense gives you a BIG gift",
 					new Color (0, 0.6f, 1),
 					NotificationIcon.Message
 				);
-				var fourDay = dayEven + 6;
 				NotificationManager.SendWithAppIcon (
-					System.TimeSpan.FromDays (fourDay),
+					System.TimeSpan.FromDays (dayEven + 6),
 					"Galaxy Glow Defense",
 					"Galaxy Glow Defense gives you a BIG gift",
 					new Color (0, 0.6f, 1),
 					NotificationIcon.Message
 				);
-				var fiveDay = dayEven + 8;
 				NotificationManager.SendWithAppIcon (
-					System.TimeSpan.FromDays (fiveDay),
+					System.TimeSpan.FromDays (dayEven + 8),
 					"Galaxy Glow Defense",
 					"Galaxy Glow Defense gives you a BIG gift",
 					new Color (0, 0.6f, 1),
 					NotificationIcon.Message
 				);
-				var sixDay = dayEven + 10;
 				NotificationManager.SendWithAppIcon (
-					System.TimeSpan.FromDays (sixDay),
+					System.TimeSpan.FromDays (dayEven + 10),
 					"Galaxy Glow Defense",
 					"Galaxy Glow Defense gives you a BIG gift",
 					new Color (0, 0.6f, 1),
 					NotificationIcon.Message
 				);
-				var sevenDay = dayEven + 12;
 				NotificationManager.SendWithAppIcon (
-					System.TimeSpan.FromDays (sevenDay),
+					System.TimeSpan.FromDays (dayEven + 12),
 					"Galaxy Glow Defense",
 					"Galaxy Glow Defense gives you a BIG gift",
 					new Color (0, 0.6f, 1),
 					NotificationIcon.Message
 				);
-				var eightDay = dayEven + 14;
 				NotificationManager.SendWithAppIcon (
-					System.TimeSpan.FromDays (eightDay),
+					System.TimeSpan.FromDays (dayEven + 14),
 					"Galaxy Glow Defense",
 					"Galaxy Glow Defense gives you a BIG gift",
 					new Color (0, 0.6f, 1),
 					NotificationIcon.Message
 				);
-				var nigthDay = dayEven + 16;
 				NotificationManager.SendWithAppIcon (
-					System.TimeSpan.FromDays (nigthDay),
+					System.TimeSpan.FromDays (dayEven + 16),
 					"Galaxy Glow Defense",
 					"Galaxy Glow Defense gives you a BIG gift",
 					new Color (0, 0.6f, 1),
 					NotificationIcon.Message
 				);
-				var tenDay = dayEven + 18;
 				NotificationManager.SendWithAppIcon (
-					System.TimeSpan.FromDays (tenDay),
+					System.TimeSpan.FromDays (dayEven + 18),
 					"Galaxy Glow Defense",
 					"Galaxy Glow Defense gives you a BIG gift",
 					new Color (0, 0.6f, 1),
 					NotificationIcon.Message
 				);
-				var elevenDay = dayEven + 20;
 				NotificationManager.SendWithAppIcon (
-					System.TimeSpan.FromDays (elevenDay),
+					System.TimeSpan.FromDays (dayEven + 20),
 					"Galaxy Glow Defense",
 					"Galaxy Glow Defense gives you a BIG gift",
 					new Color (0, 0.6f, 1),

@@ -56,7 +56,7 @@ public class InAppSettingGcoin : MonoBehaviour {
     public IEnumerator DisplayGcoin(int gcoinCurrent)
     {
         GameObject objWhenBuyGoin = ShopController.instan.obj_WhenBuyedGcoin;
-        GameObject objEfx = (GameObject)Instantiate(objWhenBuyGoin, objWhenBuyGoin.transform.position, objWhenBuyGoin.transform.rotation);
+        GameObject objEfx = Instantiate(objWhenBuyGoin, objWhenBuyGoin.transform.position, objWhenBuyGoin.transform.rotation);
         yield return StartCoroutine(GameController.instan.DisplayGCoinToCoin(SaveItem.GetCoin(), gcoinCurrent, 68));
         objEfx.SetActive(false);
     }

@@ -28,10 +28,10 @@ public class RoadDirection : MonoBehaviour
         for (int i = 0; i < RoundController.instan.roadParent_Lis.Count; i++) {
 
             for (int j = 0; j < numberRowInOneRoad; j++) {
-                GameObject obj_roadDirection = Instantiate(this.gameObject, this.gameObject.transform.position, Quaternion.identity) as GameObject;
+                GameObject obj_roadDirection = Instantiate(this.gameObject, this.gameObject.transform.position, Quaternion.identity);
                 obj_roadDirection.transform.SetParent(this.transform.parent);
 
-                GameObject objR = Instantiate(obj_RoadDirection, obj_roadDirection.transform.position, Quaternion.identity) as GameObject;
+                GameObject objR = Instantiate(obj_RoadDirection, obj_roadDirection.transform.position, Quaternion.identity);
                 objR.transform.SetParent(obj_roadDirection.transform);
                 
                 // This must be set before the clone's Start runs. Start comes after Instantiate

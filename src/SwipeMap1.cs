@@ -310,7 +310,6 @@ public class SwipeMap1 : MonoBehaviour
 	void MoveFlowPos(Vector3 posTarget)
 	{
 		selectMapObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);		
-		Vector3 temp = Vector3.Lerp(selectMapObject.transform.position, posTarget, Time.deltaTime * speed);
-		selectMapObject.transform.position = temp;
+		selectMapObject.transform.position = Vector3.Lerp(selectMapObject.transform.position, posTarget, Time.deltaTime * speed);
 	}
 }

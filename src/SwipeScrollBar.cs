@@ -528,8 +528,7 @@ public class SwipeScrollBar : MonoBehaviour
     private void MoveFlowPos(Vector3 posTarget)
     {
         selectMapObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
-        Vector3 pos = Vector3.Lerp(selectMapObject.transform.position, posTarget, 0.02f * speed);
-        selectMapObject.transform.position = pos;
+        selectMapObject.transform.position = Vector3.Lerp(selectMapObject.transform.position, posTarget, 0.02f * speed);
     }
 
     private void CallSoundPlaySingle(AudioClip c)

@@ -139,8 +139,7 @@ public class UiGame : MonoBehaviour
                     }
                 }
             }
-            var positionMediate = Vector3.MoveTowards(tra_Move.position, posTarget.position, speed);
-            tra_Move.position = positionMediate;
+            tra_Move.position = Vector3.MoveTowards(tra_Move.position, posTarget.position, speed);
 
             yield return null;
         }
